@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -25,6 +26,14 @@ namespace Website_Developer.Tests
             Form.Show();
         }
 
+        // Closes the program and starts it again in the same working directory.
+        protected void Restart()
+        {
+            Form.Dispose();
+            Form = new FormWebBuilder();
+            Form.Show();
+        }
+
         protected T Find<T>(string name) where T : Control
         {
             return (T)Form.Controls.Find(name, true).Single();
@@ -40,6 +49,12 @@ namespace Website_Developer.Tests
             Find<TextBox>(name).Text = text;
         }
 
+        // The colour of the placeholder image that a control shows.
+        protected Color Colour(string name)
+        {
+            return ((Bitmap)Find<Control>(name).BackgroundImage).GetPixel(0, 0);
+        }
+
         protected string Message()
         {
             Label label = Find<Label>("labelMessage");
@@ -52,6 +67,13 @@ namespace Website_Developer.Tests
             Type("textBoxProjectName", name);
             Click("buttonThemeSingleBars");
             Click("buttonCreate");
+        }
+
+        protected void AddPage(string name, bool multiple)
+        {
+            Type("textBoxPageName", name);
+            Click(multiple ? "buttonNewPageLayoutMultiple" : "buttonNewPageLayoutSingle");
+            Click("buttonAddPage");
         }
 
         public void Dispose()
