@@ -400,8 +400,25 @@ namespace Website_Developer
             RefreshEditor();
         }
 
+        private static string HtmlText(string text)
+        {
+            return WebUtility.HtmlEncode(text).Replace("\r\n", "\n").Replace("\n", "<br>\n");
+        }
+
+        // Writes the site into a folder named after the project, beside its project file.
         private void buttonExportSite_Click(object sender, EventArgs e)
         {
+            string folder = Path.Combine(Path.GetDirectoryName(project.File), project.Name);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "style.css"), string.Format("header, nav {{ background: {0}; color: white; padding: 10px; }}\nheader {{ font-family: '{1}'; }}\nnav {{ font-family: '{2}'; }}\nnav a {{ color: white; margin: 10px; }}\nmain {{ display: flex; font-family: '{3}'; }}\nmain div {{ flex: 1; padding: 10px; }}\nfooter {{ font-family: '{4}'; }}\n", project.Colour, project.Fonts[0], project.Fonts[1], project.Fonts[2], project.Fonts[3]));
+            string menu = string.Concat(project.Pages.Select((page, i) => "<a href=\"" + PageFileName(i) + "\">" + HtmlText(page.Name) + "</a>"));
+            for (int i = 0; i < project.Pages.Count; i++)
+            {
+                Page page = project.Pages[i];
+                string columns = string.Concat(page.Content.Take(page.Multiple ? 2 : 1).Select(content => "<div>" + HtmlText(content) + "</div>\n"));
+                File.WriteAllText(Path.Combine(folder, PageFileName(i)), string.Format("<!DOCTYPE html>\n<html>\n<head>\n<meta charset=\"utf-8\">\n<title>{0} - {1}</title>\n<link rel=\"stylesheet\" href=\"style.css\">\n</head>\n<body>\n<header><h1>{0}</h1></header>\n<nav>{2}</nav>\n<main>\n{3}</main>\n<footer>{4}</footer>\n</body>\n</html>\n", HtmlText(project.Title), HtmlText(page.Name), menu, columns, HtmlText(project.Footer)));
+            }
+            ShowMessage("Site exported to " + folder + ".");
         }
 
         private void buttonSaveProject_Click(object sender, EventArgs e)
@@ -546,6 +563,8 @@ namespace Website_Developer
 
         private void buttonHelp_Click(object sender, EventArgs e)
         {
+            ShowScreen(panelHelp);
+            ((Button)panelHelp.Controls["buttonHelpNewProject"]).PerformClick();
         }
 
         private void buttonHelpClose_Click(object sender, EventArgs e) => ShowScreen(currentScreen);

@@ -79,5 +79,44 @@ namespace Website_Developer.Tests
             Assert.Contains("enter a page name", Message());
             Assert.Equal(new[] { "Home", "About" }, Find<FlowLayoutPanel>("flowLayoutPanelMenu").Controls.Cast<Control>().Select(label => label.Text));
         }
+
+        [Fact]
+        public void ExportWritesLinkedEncodedPagesAndStyle()
+        {
+            Type("textBoxTitle", "A & B");
+            Type("textBoxContent1", "x < y\r\nz");
+            Click("buttonPages");
+            AddPage("About Us", true);
+            Type("textBoxContent2", "second");
+            Click("buttonExportSite");
+
+            string folder = Path.Combine(WorkingDirectory, "Projects", "Site");
+            Assert.Contains(folder, Message());
+            string index = File.ReadAllText(Path.Combine(folder, "index.html"));
+            string about = File.ReadAllText(Path.Combine(folder, "about-us.html"));
+            Assert.Contains("<h1>A &amp; B</h1>", index);
+            Assert.Contains("<div>x &lt; y<br>\nz</div>", index);
+            Assert.DoesNotContain("second", index);
+            Assert.Contains("<div>second</div>", about);
+            foreach (string page in new[] { index, about })
+            {
+                Assert.Contains("<a href=\"index.html\">Home</a><a href=\"about-us.html\">About Us</a>", page);
+            }
+            Assert.Matches("background: navy(.|\n)*font-family: 'Arial'", File.ReadAllText(Path.Combine(folder, "style.css")));
+        }
+
+        [Fact]
+        public void HelpShowsTopicsAndReturnsToEditor()
+        {
+            Click("buttonTopBarHelp");
+            Assert.True(Find<Panel>("panelHelp").Visible);
+            Assert.NotNull(Find<PictureBox>("pictureBoxHelp1").Image);
+            Assert.False(Find<PictureBox>("pictureBoxHelp2").Visible);
+            Click("buttonHelpPagesPanel");
+            Assert.True(Find<PictureBox>("pictureBoxHelp2").Visible);
+            Assert.Contains("row", Find<Label>("labelHelpText").Text);
+            Click("buttonHelpClose");
+            Assert.True(Find<Panel>("panelEditor").Visible);
+        }
     }
 }
